@@ -14,6 +14,11 @@ public class AsteroidGenerator : MonoBehaviour {
 		Instance = this;
 	}
 
+	void Start()
+	{
+		GenerateNewAsteroid();
+	}
+
 
 	/// <summary>
 	/// Each call starts a self-repeating chain, so calling it twice doubles the spawn rate.

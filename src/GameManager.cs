@@ -23,5 +23,11 @@ public class GameManager : MonoBehaviour {
 		initialized = true;
 	}
 	
-	void OnApplicationQuit(){ if (save) StateManager.saveState(); }
+	void OnApplicationQuit(){
+		if (!save) return;
+		// The systems and planets write their rotations into the state before it is saved.
+		foreach (SolarSystem solar in FindObjectsOfType(typeof(SolarSystem))) solar.OnApplicationQuit();
+		foreach (Planet planet in FindObjectsOfType(typeof(Planet))) planet.OnApplicationQuit();
+		StateManager.saveState();
+	}
 }

@@ -19,6 +19,7 @@ public class PlayerCamera : CachedMonoBehavior {
 
 	void Start () {
 		cam = Camera.mainCamera;
+		playerShip = PlayerShip.Instance;
 	}
 	
 	// Update is called once per frame

@@ -9,7 +9,7 @@ public class ScoreBoard : MonoBehaviour
     [SerializeField] private UILabel _scoreLabel;
     private ScoreBoardClient.ScoreBoardClient client;
     private string _gameName = "OrbitalExchange";
-    private string _address = "http://scores.example/ScoreBoard/api/";
+    [SerializeField] private string _address = "http://scores.example/ScoreBoard/api/";
 
     private void Awake()
     {

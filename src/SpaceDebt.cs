@@ -32,6 +32,11 @@ public class SpaceDebt : MonoBehaviour {
             IsNewGame = true;
         }
     }
+
+    void Start () {
+        if(IsNewGame) StartSpaceDebt();
+        else UpdateInterface();
+    }
 	
     void Update () {
         if(DebtDialogue.Instance.Showing || TradeMenuManager.Instance.Showing)
