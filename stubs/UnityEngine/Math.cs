@@ -100,7 +100,7 @@ namespace UnityEngine
 			get
 			{
 				Vector3 right = this * Vector3.right, up = this * Vector3.up, forward = this * Vector3.forward;
-				float ex = Mathf.Asin(Mathf.Clamp(-forward.y, -1, 1)), ey, ez = 0;
+				float ex = Mathf.Atan2(-forward.y, Mathf.Sqrt(forward.x * forward.x + forward.z * forward.z)), ey, ez = 0;
 				if (Mathf.Abs(forward.y) < 0.9999f)
 				{
 					ey = Mathf.Atan2(forward.x, forward.z);
@@ -166,7 +166,6 @@ namespace UnityEngine
 		public const float Rad2Deg = 180f / PI;
 		public static float Sin(float f) { return (float)System.Math.Sin(f); }
 		public static float Cos(float f) { return (float)System.Math.Cos(f); }
-		public static float Asin(float f) { return (float)System.Math.Asin(f); }
 		public static float Atan2(float y, float x) { return (float)System.Math.Atan2(y, x); }
 		public static float Sqrt(float f) { return (float)System.Math.Sqrt(f); }
 		public static float Abs(float f) { return System.Math.Abs(f); }

@@ -72,8 +72,12 @@ namespace UnityEngine
 			Resume(c => !(c.waitingFor is WaitForEndOfFrame));
 			Broadcast("LateUpdate");
 			Resume(c => c.waitingFor is WaitForEndOfFrame);
-			foreach (Object o in destroyQueue.ToArray()) DestroyNow(o);
-			destroyQueue.Clear();
+			while (destroyQueue.Count > 0)
+			{
+				Object o = destroyQueue[0];
+				destroyQueue.RemoveAt(0);
+				DestroyNow(o);
+			}
 			Input.NextFrame();
 		}
 
