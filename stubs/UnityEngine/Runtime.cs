@@ -82,7 +82,11 @@ namespace UnityEngine
 		}
 
 		// Quitting sends OnApplicationQuit to every behaviour.
-		public static void Quit() { Broadcast("OnApplicationQuit"); }
+		public static void Quit()
+		{
+			foreach (Behaviour b in Behaviours())
+				if (Live(b)) Send(b, "OnApplicationQuit");
+		}
 
 		static void LoadLevel()
 		{
