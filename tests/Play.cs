@@ -10,7 +10,8 @@ using Xunit;
 // of its own, and runs its frames.
 static class Play
 {
-	public static void Game(int seed = 1, string scoreBoard = null)
+	// Unless a test gives one, the scoreboard address is a closed port on this machine.
+	public static void Game(int seed = 1, string scoreBoard = "http://127.0.0.1:1/ScoreBoard/api/")
 	{
 		UnityEngine.Random.seed = seed;
 		Time.timeScale = 1;

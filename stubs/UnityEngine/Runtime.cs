@@ -201,7 +201,7 @@ namespace UnityEngine
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { Mouse0 = 323, Mouse1, Mouse2 }
+	public enum KeyCode { Mouse0 = 323 }
 
 	public struct Touch
 	{
