@@ -21,7 +21,7 @@ namespace UnityEngine
 		// The copy is active and awake; references inside the copied hierarchy point at the copies.
 		public static Object Instantiate(Object original)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = (GameObject)original;
 			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
 			GameObject copy = source.CloneInto(null, copies);
 			copy.name = source.name + "(Clone)";
@@ -34,7 +34,7 @@ namespace UnityEngine
 							f.SetValue(o, copies[value]);
 					}
 			copy.SetActive(true);
-			return original is GameObject ? copy : copies[original];
+			return copy;
 		}
 
 		public static void Destroy(Object o)
