@@ -40,7 +40,7 @@ public class GameTests
 				Planet planet = GameObject.Find(state.name).GetComponent<Planet>();
 				Assert.StartsWith("Planet_", planet.planetType);
 				Assert.NotNull(planet.trader);
-				Assert.NotNull(planet.GetComponentInChildren<PlanetEconomyHUD>() ?? planet.transform.Cast<Transform>().Single(t => t.name == "EconomyHUD(Clone)").gameObject.GetComponent<PlanetEconomyHUD>());
+				Assert.NotNull(planet.transform.Find("EconomyHUD(Clone)").GetComponent<PlanetEconomyHUD>());
 				Assert.Contains(planet.orbitRing, Planet.orbitRings);
 			}
 		}
