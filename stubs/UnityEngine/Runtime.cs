@@ -63,7 +63,7 @@ namespace UnityEngine
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			foreach (Behaviour b in Behaviours())
-				if (!b.started && Live(b))
+				if (!b.started && b.enabled && Live(b))
 				{
 					b.started = true;
 					Send(b, "Start");
