@@ -100,7 +100,7 @@ namespace UnityEngine
 		void Wake()
 		{
 			foreach (Component c in components.ToArray())
-				if (!c.awoken && c.gameObject == this)
+				if (!c.awoken)
 				{
 					c.awoken = true;
 					Host.Send(c, "Awake");
@@ -118,11 +118,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			components.Add(c);
-			if (activeInHierarchy)
-			{
-				c.awoken = true;
-				Host.Send(c, "Awake");
-			}
+			if (activeInHierarchy) Wake();
 			return c;
 		}
 
