@@ -19,12 +19,16 @@ public class GameState : ISerializable {
         galaxy = info.GetValue ("galaxy", typeof(GalaxyState)) as GalaxyState;
         playerShip = info.GetValue("playerShip", typeof(PlayerShipState)) as PlayerShipState;
         spaceDebt = info.GetValue("spaceDebt", typeof(SpaceDebtState)) as SpaceDebtState;
+        // Saves written before the incident was saved have none.
+        foreach (SerializationEntry entry in info)
+            if (entry.Name == "incident") incident = entry.Value as IncidentState;
     }
 
     public void GetObjectData (SerializationInfo info, StreamingContext context) {
         info.AddValue ("galaxy", galaxy, typeof(GalaxyState));
         info.AddValue ("playerShip", playerShip, typeof(PlayerShipState));
         info.AddValue ("spaceDebt", spaceDebt, typeof(SpaceDebtState));
+        info.AddValue ("incident", incident, typeof(IncidentState));
     }
 }
 
@@ -78,6 +82,12 @@ public class IncidentState : ISerializable {
 
     public IncidentState() {}
 
-    public void GetObjectData (SerializationInfo info, StreamingContext content) {}
+    protected IncidentState (SerializationInfo info, StreamingContext context) {
+        deathStarGenerated = info.GetBoolean("deathStarGenerated");
+    }
+
+    public void GetObjectData (SerializationInfo info, StreamingContext content) {
+        info.AddValue ("deathStarGenerated", deathStarGenerated);
+    }
 
 }

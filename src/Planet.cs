@@ -62,7 +62,7 @@ public class Planet : CachedMonoBehavior {
 		orbitRing.name = "OrbitRing";
 		
 		orbitRing.transform.position = parentSun.transform.position;
-		PolyLine orbitLine = orbitRing.AddComponent<PolyLine> ();
+		orbitLine = orbitRing.AddComponent<PolyLine> ();
 		
 		// Ring radius is the current planet-to-sun distance, so it must run after the planet is
 		// positioned; 64 segments give a smooth circle.

@@ -40,9 +40,8 @@ public class PlayerCamera : CachedMonoBehavior {
 			dist *= Tweak.landedCameraDistance;
 		}
 		Vector3 pos = cam.transform.localPosition ;
-		// SmoothStep moves from the current height toward dist, and then the result is scaled by
-		// cameraDistance.
-		pos.y = Tweak.cameraDistance * Mathf.SmoothStep(pos.y, dist, zoomSpeed * deltaTime);
+		// SmoothStep moves from the current height toward dist scaled by cameraDistance.
+		pos.y = Mathf.SmoothStep(pos.y, dist * Tweak.cameraDistance, zoomSpeed * deltaTime);
 		cam.transform.localPosition = pos;
 		Camera.main.fieldOfView = 35;
 

@@ -68,8 +68,8 @@ public class SolarSystem : MonoBehaviour
 
 			float distanceFromSun = Tweak.minPlanetDistanceFromSun;
 
-			// Starts at -1 so the first increment gives 0; for the first twelve planets index
-			// equals i.
+			// Starts at -1 so the first increment gives 0; past the last name it wraps to the
+			// first.
 			int index = -1;
 
 			for (int i = 0; i < numOfPlanets; i ++)
@@ -77,8 +77,8 @@ public class SolarSystem : MonoBehaviour
 				// Bookkeeping
 				StateManager.state.galaxy.solarSystems [solarIndex].planets.Add (new PlanetState ());
 
-				if (i >= planetNames.Length)
-					index = 0;
+				if (index >= planetNames.Length - 1)
+					index = -1;
 
 				index ++;
 

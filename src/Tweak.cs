@@ -31,6 +31,6 @@ public static class Tweak {
 	public static float cameraZoomSpeed = 2f;
 	public static float cameraRotationSpeed = 10f;
 	public static float landedCameraDistance = 0.5f;
-	// Scales the camera height every frame, so anything but 1 would make it drift.
+	// Scales the height the camera settles at.
 	public static float cameraDistance = 1f;
 }

@@ -64,4 +64,11 @@ public class VertexColor : MonoBehaviour
 		}
 		
 	}
+
+	void OnDestroy ()
+	{
+		// Frees the generated copy, which is not freed with the game object.
+		if(coloredMesh != null)
+			DestroyImmediate(coloredMesh);
+	}
 }

@@ -87,6 +87,7 @@ public class GameTests
 		Assert.Equal(saved.playerShip.fuel, StateManager.state.playerShip.fuel);
 		Assert.Equal(saved.spaceDebt.debt, SpaceDebt.Instance.Debt);
 		Assert.Equal(saved.spaceDebt.debtTimer, SpaceDebt.Instance.debtTimer);
+		Assert.Equal(saved.incident.deathStarGenerated, StateManager.state.incident.deathStarGenerated);
 	}
 
 	// Each planet as a player sees it: name, type, size, distance from its sun, and the angles of

@@ -101,6 +101,11 @@ public class MapTests
 		TradeMenuManager.Instance.Showing = true;
 		Play.Seconds(10);
 		Assert.InRange(camera.localPosition.y, 14.5f, 15.5f);
+
+		// Another camera distance scales the height it settles at; the camera doesn't drift.
+		Tweak.cameraDistance = 2;
+		try { Play.Seconds(10); Assert.InRange(camera.localPosition.y, 29.5f, 30.5f); }
+		finally { Tweak.cameraDistance = 1; }
 	}
 
 	[Fact]
