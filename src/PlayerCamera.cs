@@ -5,7 +5,7 @@ public class PlayerCamera : CachedMonoBehavior {
 	public PlayerShip playerShip;
 
 	Camera cam;
-	public float speed = Tweak.cameraMoveSheed;
+	public float speed = Tweak.cameraMoveSpeed;
 	public float zoomSpeed = Tweak.cameraZoomSpeed;
 	public float rotationSpeed = Tweak.cameraRotationSpeed;
 	

@@ -27,7 +27,7 @@ public static class Tweak {
 	public static float planetRingRotationSpeed = 10f;
 
 	//=============CAMERA=============
-	public static float cameraMoveSheed = 0.3f;
+	public static float cameraMoveSpeed = 0.3f;
 	public static float cameraZoomSpeed = 2f;
 	public static float cameraRotationSpeed = 10f;
 	public static float landedCameraDistance = 0.5f;
