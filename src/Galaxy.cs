@@ -36,7 +36,7 @@ public class Galaxy : MonoBehaviour
 			for (int i = 0; i < solarSystems; i++) {
 				StateManager.state.galaxy.solarSystems.Add (new SolarSystemState ());
 				float rotationSpeed = Tweak.solarRotationSpeed;
-				float planetRotation = Tweak.planetRotationSpeed;
+				float planetRotation = Tweak.planetRotation;
 				int numOfPlanets = Tweak.numberOfPlanets;
 				float starSize = Tweak.starSize * (numOfPlanets * 0.3f);
 				// Keeps small stars at a floor of 0.7 when few planets shrink them.

@@ -10,8 +10,8 @@ public static class Tweak {
 
 	//=============GALAXY=============
 	public static float solarRotationSpeed { get { return Random.Range (0.5f, 2f); } }
-	// Used as the angle at which a new system starts around the galaxy.
-	public static float planetRotationSpeed { get { return Random.Range (0f, 360f); } }
+	// The angle at which a new system starts around the galaxy.
+	public static float planetRotation { get { return Random.Range (0f, 360f); } }
 	public static int numberOfPlanets { get { return Random.Range (1, 6); } }
 	public static float starSize = 1f;
 	public static float minSunDistanceFromGalaxy = 2f;
