@@ -23,7 +23,7 @@ public class LinePoint
 		return new LinePoint() 
 		{
 			position = position.HasValue ? position.Value : Vector3.zero,
-			color    = color.HasValue ? (Color)color.Value : (Color)new Color32(255,255,255,255),
+			color    = color.HasValue ? (Color)color.Value : Color.white,
 			size     = size
 		};
 	}

@@ -291,15 +291,15 @@ public class PolyLine : CachedMonoBehavior
 			color = Color.white;
 		// Each step rotates the previous point by 2π/segments around the origin; 64 segments step
 		// about 5.6 degrees.
-		float theta = 2.0f*Mathf.PI/(float)segments;
+		float theta = 2.0f*Mathf.PI/segments;
 		
-		// Despite its name, center is the first point on the circle at (radius, 0, 0), and the
-		// circle is centred on the local origin.
-		Vector3 center = Vector3.right*radius;
+		// The first point on the circle is at (radius, 0, 0), and the circle is centred on the
+		// local origin.
+		Vector3 firstPoint = Vector3.right*radius;
 		float c = Mathf.Cos(theta);
 		float s = Mathf.Sin(theta);
 		Vector3 buffer= Vector3.zero;
-		Vector3 posA = center;
+		Vector3 posA = firstPoint;
 		
 		linesPoints.Add(LinePoint.Create(posA,thickness,color)); //First point
 		
